@@ -1,0 +1,22 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class GalleryManager : MonoBehaviour
+{
+	/// <summary>
+	/// Opens the gallery.
+	/// </summary>
+	public void OpenGallery()
+	{
+	}
+
+	/// <summary>
+	/// Closes the gallery.
+	/// </summary>
+	public void CloseGallery()
+	{
+		// No additional implementation needed
+	}
+}
