@@ -5,6 +5,11 @@ using UnityEngine;
 public class APIMan
 {
 	/// <summary>
+	/// The credentials of the sign-in service.
+	/// </summary>
+	public static APICreds Creds { get; set; }
+
+	/// <summary>
 	/// Fetches the access token from the API.
 	/// </summary>
 	/// <returns>A Task representing the asynchronous operation with a boolean result indicating success or failure.</returns>

@@ -10,6 +10,12 @@ public class AudioManager : MonoBehaviour
 
     AudioSource source;
 
+    void Awake()
+    {
+        if (AudioManager.instance == null)
+            AudioManager.instance = this;
+    }
+
     void Start()
     {
         // Cached in Start, so PlayAudio needs Start to have run first.

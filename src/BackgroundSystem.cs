@@ -18,6 +18,12 @@ public class BackgroundSystem : MonoBehaviour
 
 	public static BackgroundSystem instance;
 
+	void Awake()
+	{
+		if (BackgroundSystem.instance == null)
+			BackgroundSystem.instance = this;
+	}
+
 	public void SetBackground(string BackgroundName, string StateName)
 	{
 		// Check if the background already exists

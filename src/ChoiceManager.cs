@@ -16,6 +16,8 @@ public class ChoiceManager
 
 	public System.Action<int> ChoiceCallback { get; set; }
 
+	ChoiceMenuContainer Menu => ChoiceSystem.instance.choiceMenuContainer;
+
 	#region Functions to modify choice menu contents
 	/// <summary>
 	/// Sets the choice menu title, prompt, and visibility.
@@ -25,6 +27,11 @@ public class ChoiceManager
 	/// <param name="Prompt">Prompt text</param>
 	public void SetChoiceMenuContent(string Title, bool TitleVisible, string Prompt)
 	{
+		Menu.title.text = Title;
+		Menu.title.gameObject.SetActive(TitleVisible);
+		Menu.prompt.text = Prompt;
+		Menu.root.SetActive(true);
+		isVisible = true;
 	}
 
 	/// <summary>
@@ -32,6 +39,9 @@ public class ChoiceManager
 	/// </summary>
 	public void ResetChoiceBox()
 	{
+		HideChoiceBox();
+		ClearChoiceList();
+		ResetMenuContent();
 	}
 
 	/// <summary>
@@ -39,6 +49,8 @@ public class ChoiceManager
 	/// </summary>
 	public void HideChoiceBox()
 	{
+		Menu.root.SetActive(false);
+		isVisible = false;
 	}
 
 	/// <summary>
@@ -46,6 +58,10 @@ public class ChoiceManager
 	/// </summary>
 	public void ClearChoiceList()
 	{
+		foreach (Transform button in Menu.list.transform)
+		{
+			Object.Destroy(button.gameObject);
+		}
 	}
 
 	/// <summary>
@@ -53,6 +69,9 @@ public class ChoiceManager
 	/// </summary>
 	public void ResetMenuContent()
 	{
+		Menu.title.text = "";
+		Menu.title.gameObject.SetActive(false);
+		Menu.prompt.text = "";
 	}
 	#endregion
 

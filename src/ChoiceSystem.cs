@@ -13,6 +13,9 @@ public partial class ChoiceSystem : MonoBehaviour
 
 	public void Awake()
 	{
+		if (ChoiceSystem.instance == null)
+			ChoiceSystem.instance = this;
+
 		// Create an empty choice
 		NewChoice("");
 		NewChoice("Choice_0");

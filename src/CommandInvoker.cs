@@ -4,6 +4,13 @@ using System.Threading.Tasks;
 
 public class CommandInvoker
 {
+    /// <summary>
+    /// A command answers to its attribute's name, or to its method's name when that is empty.
+    /// </summary>
+    public static string CommandName(MethodInfo method, GameCommandAttribute attribute)
+    {
+        return attribute.Name.IsExists() ? attribute.Name : method.Name;
+    }
 
     // Invoke a command by its name using reflection
     public void Invoke(string commandName, params object[] args)
@@ -18,7 +25,7 @@ public class CommandInvoker
             foreach (var method in type.GetMethods())
             {
                 // Check if the method has the GameCommand attribute and matches the command name
-                if (method.GetCustomAttribute(typeof(GameCommandAttribute)) is GameCommandAttribute attribute && attribute.Name == commandName)
+                if (method.GetCustomAttribute(typeof(GameCommandAttribute)) is GameCommandAttribute attribute && CommandName(method, attribute) == commandName)
                 {
                     // Get all parameters of the method
                     ParameterInfo[] parameters = method.GetParameters();
@@ -55,7 +62,7 @@ public class CommandInvoker
             foreach (var method in type.GetMethods())
             {
                 // Check if the method has the GameCommand attribute and matches the command name
-                if (method.GetCustomAttribute(typeof(GameCommandAttribute)) is GameCommandAttribute attribute && attribute.Name == commandName)
+                if (method.GetCustomAttribute(typeof(GameCommandAttribute)) is GameCommandAttribute attribute && CommandName(method, attribute) == commandName)
                 {
                     // Get all parameters of the method
                     ParameterInfo[] parameters = method.GetParameters();

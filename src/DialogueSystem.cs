@@ -2,6 +2,7 @@
  * Holds a dialogue container and sets DialogueSystem.instance to the first instance that wakes;
  * later instances leave it unchanged.
  */
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,6 +11,11 @@ public class DialogueSystem : MonoBehaviour
 {
     public DialogueContainer dialogueContainer;
     public static DialogueSystem instance;
+
+    /// <summary>
+    /// The texts the text architect has shown.
+    /// </summary>
+    public List<string> CachedTexts = new();
 
     public void Awake()
     {

@@ -10,6 +10,7 @@ public class GalleryManager : MonoBehaviour
 	/// </summary>
 	public void OpenGallery()
 	{
+		gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -17,6 +18,6 @@ public class GalleryManager : MonoBehaviour
 	/// </summary>
 	public void CloseGallery()
 	{
-		// No additional implementation needed
+		gameObject.SetActive(false);
 	}
 }

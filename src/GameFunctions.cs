@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TMPro;
@@ -44,12 +46,16 @@ public partial class GameFunctions
     [GameCommand("")]
     public void StopAudio()
     {
+        AudioManager.instance.StopAudio();
+        StoryManager.instance.プレイ中の音楽.Value = null;
     }
 
     [Preserve]
     [GameCommand("")]
     public void PlayAudio(string Key)
     {
+        AudioManager.instance.PlayAudio(Key);
+        StoryManager.instance.プレイ中の音楽.Value = Key;
     }
 
     [Preserve]
@@ -65,6 +71,7 @@ public partial class GameFunctions
     {
         // Set the box color
         Debug.Log("Set name box color to " + r + ", " + g + ", " + b);
+        DialogueSystem.instance.dialogueContainer.nameText.color = new Color(r / 255f, g / 255f, b / 255f);
     }
 
     [Preserve]
@@ -73,20 +80,21 @@ public partial class GameFunctions
     {
         // Set wait for input to true
         Debug.Log("Wait for input");
+        IsWaitingForInput = true;
     }
 
     [Preserve]
     [GameCommand("")]
     public void UnHideDialogueBox()
     {
-        
+        DialogueSystem.instance.dialogueContainer.root.SetActive(true);
     }
 
     [Preserve]
     [GameCommand("")]
     public void HideDialogueBox()
     {
-        
+        DialogueSystem.instance.dialogueContainer.root.SetActive(false);
     }
 
     [Preserve]
@@ -102,6 +110,7 @@ public partial class GameFunctions
     public void RestrictPhone(string message)
     {
         // Set a phone error message
+        PhoneRestrictionMessage = message;
         Clock.Pause = true;
     }
 
@@ -146,7 +155,7 @@ public partial class GameFunctions
         {
             return;
         }
-        
+        OverlaySystem.instance.DisplayAlert(text, timeout);
     }
 
     [Preserve]
@@ -165,17 +174,20 @@ public partial class GameFunctions
     [GameCommand("")]
     public void SetCharacterUIIndexToBottom(string CharName)
     {
+        PooledCharacter(CharName)?.transform.SetAsFirstSibling();
     }
 
     [Preserve]
     [GameCommand("")]
     public void SetCharacterUIIndexToTop(string CharName)
     {
+        PooledCharacter(CharName)?.transform.SetAsLastSibling();
 	}
     [Preserve]
     [GameCommand("")]
     public void SetCharacterUIIndex(string CharName, int index)
     {
+        PooledCharacter(CharName)?.transform.SetSiblingIndex(index);
 	}
     [Preserve]
     [GameCommand("")]
@@ -185,6 +197,7 @@ public partial class GameFunctions
         {
             return;
         }
+        CharacterSystem.instance.FadeOutCharacter(CharName, duration);
     }
 
     [Preserve]
@@ -202,24 +215,34 @@ public partial class GameFunctions
     [GameCommand("")]
     public void SetCharacterSize(string CharName, float x, float y)
     {
+        PooledCharacter(CharName)?.GetComponent<RectTransform>().sizeDelta = new Vector2(x, y);
 	}
 
     [Preserve]
     [GameCommand("")]
     public void SetCharacterScale(string CharName, float x, float y)
     {
+        PooledCharacter(CharName)?.transform.localScale = new Vector3(x, y, 1f);
 	}
 
     [Preserve]
     [GameCommand("")]
     public void MoveCharacterToPos(string CharName, float x, float y, float duration = 0.5f)
     {
+        GameObject character = PooledCharacter(CharName);
+        if (character != null)
+        {
+            StartCoroutine(MoveOverTime(character.transform, new Vector3(x, y, 0f), duration));
+        }
     }
 
     [Preserve]
     [GameCommand("")]
     public void Say(string name, string text)
 	{
+		DialogueSystem.instance.dialogueContainer.nameText.text = name;
+		BuildDialogue(text);
+
 		// Check if the current line contains line numbers
 		if (Variables.Lines[GameManager.instance.State.CurrentLine].Length > 0)
 		{
@@ -266,14 +289,19 @@ public partial class GameFunctions
     [GameCommand("")]
     public void DisplayChoice(string choiceKey)
     {
-        
+        if (!Variables.ChoiceDataDict.TryGetValue(choiceKey, out ChoiceData data))
+        {
+            Debug.LogError("Choice data does not exist.");
+            return;
+        }
+        ChoiceSystem.instance.choiceArchitect.ShowChoiceMenu(data);
     }
 
     [Preserve]
     [GameCommand("")]
     public void RemoveChoiceItem(string choiceKey, string itemkey)
     {
-        GameManager.instance.State.ChoiceDataDict[choiceKey].Items.Remove(itemkey);
+        Variables.ChoiceDataDict[choiceKey].Items.Remove(itemkey);
     }
 
     [Preserve]
@@ -307,9 +335,10 @@ public partial class GameFunctions
     {
         while (IsTextBuilding)
         {
-            Variables.CurrentHistoryText += Variables.RedactedTextToAdd[0].ToString() + Variables.RedactedTextToAdd[1].ToString();
+            int taken = Math.Min(2, Variables.RedactedTextToAdd.Length);
+            Variables.CurrentHistoryText += Variables.RedactedTextToAdd[..taken];
 
-            Variables.RedactedTextToAdd = Variables.RedactedTextToAdd[2..];
+            Variables.RedactedTextToAdd = Variables.RedactedTextToAdd[taken..];
 
             // Hurry up
             if (IsTextHurried)
@@ -318,7 +347,7 @@ public partial class GameFunctions
             }
 
             ////////////////// Wait for input to continue //////////////////
-            while (IsTextBuilding)
+            if (IsTextBuilding)
             {
                 // Is text finished building
                 if (Variables.RedactedTextToAdd.Length <= 0)
@@ -333,24 +362,38 @@ public partial class GameFunctions
                 IsWaitingForInput = true;
             }
 
-            // Wait for input to continue
-            while (IsTextBuilding)
+            // Input already given
+            if (IsTextBuilding && IsTextFinished == true)
             {
-                if (IsTextFinished == true)
-                {
-                    Variables.CurrentHistoryText += ">>?";
-                    break;
-                }
+                Variables.CurrentHistoryText += ">>?";
             }
 
             IsWaitingForInput = false;
-
-            if (IsTextBuilding)
-            {
-                IsTextBuilding = false;
-                break;
-            }
         }
+    }
+
+    /// <summary>
+    /// The shown character of that name; an unknown one is logged as an error.
+    /// </summary>
+    GameObject PooledCharacter(string CharName)
+    {
+        if (CharacterSystem.instance.CharacterPool.TryGetValue(CharName, out GameObject character))
+        {
+            return character;
+        }
+        Debug.LogError("Character is not shown: " + CharName);
+        return null;
+    }
+
+    IEnumerator MoveOverTime(Transform target, Vector3 destination, float duration)
+    {
+        Vector3 start = target.localPosition;
+        for (float timer = 0f; timer < duration; timer += Time.deltaTime)
+        {
+            target.localPosition = Vector3.Lerp(start, destination, timer / duration);
+            yield return null;
+        }
+        target.localPosition = destination;
     }
 
     #region Dialogue Effects

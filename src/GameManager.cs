@@ -44,6 +44,12 @@ public partial class GameManager : MonoBehaviour
 			Debug.LogError("Failed to save game state: " + path);
 			return;
 		}
+		if (Settings.SaveInfos.Find(n => n.Guid == path) == null)
+		{
+			Settings.SaveInfos.Add(new SaveInfo { Guid = path });
+		}
+		GameState.SaveState_RelativeField = path;
+
 		bool Settingssuccessed = await GameSettings.SaveSettings(Settings);
 		if (!Settingssuccessed)
 		{
@@ -82,13 +88,14 @@ public partial class GameManager : MonoBehaviour
 	public async Task<bool> LoadGameDataAsync(string Path = null)
 	{
 		Debug.Log("Loading game data...");
-		GameState State = await GameState.LoadState(Path);
+		GameState State = await GameState.LoadState(Path ?? GameState.DefaultSavePath);
 		if (State == null)
 		{
 			Debug.LogError("Failed to load game state.");
 			return false;
 		}
 		StateField = State;
+		OnLoaded?.Invoke(this, State);
 		return true;
 	}
 }

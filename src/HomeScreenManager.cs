@@ -40,7 +40,10 @@ public partial class HomeScreenManager : MonoBehaviour
     /// </summary>
     public void HideHomeScreenButtons()
     {
-
+        foreach (Transform button in transform)
+        {
+            button.gameObject.SetActive(false);
+        }
     }
 
     /// <summary> 
@@ -49,7 +52,10 @@ public partial class HomeScreenManager : MonoBehaviour
     /// <param name="GameInProgress">Indicates if a game is in progress.</param> 
     public void ShowHomeScreenButtons(bool GameInProgress)
     {
-
+        foreach (Transform button in transform)
+        {
+            button.gameObject.SetActive(button.name != "Continue" || GameInProgress);
+        }
     }
 
     // Button handlers
@@ -103,6 +109,8 @@ public partial class HomeScreenManager : MonoBehaviour
     /// </summary>
     public void OnSettingsBtn()
     {
+        GameObject settingsMenu = transform.parent.Find("Settings Menu").gameObject;
+        settingsMenu.SetActive(!settingsMenu.activeSelf);
     }
 
     /// <summary>
@@ -160,5 +168,7 @@ public partial class HomeScreenManager : MonoBehaviour
     /// </summary>
     public void OnNewGameBtn()
     {
+        GameManager.instance.ResetState();
+        StoryManager.instance.Reload();
     }
 }

@@ -14,6 +14,14 @@ public class InGameCellphoneSystem : MonoBehaviour
     /// </summary>
     public static InGameCellphoneSystem instance;
 
+    public PPageManager PhonePageManager;
+
+    void Awake()
+    {
+        if (InGameCellphoneSystem.instance == null)
+            InGameCellphoneSystem.instance = this;
+    }
+
 
     public void OnAppIconClicked(string appName)
     {
@@ -59,6 +67,7 @@ public class InGameCellphoneSystem : MonoBehaviour
     /// </summary>
     public void PhoneSwipeLeft()
     {
+        PhonePageManager.SwipeLeft();
     }
 
     /// <summary>
@@ -66,6 +75,7 @@ public class InGameCellphoneSystem : MonoBehaviour
     /// </summary>
     public void PhoneSwipeRight()
     {
+        PhonePageManager.SwipeRight();
     }
 
     /// <summary>
@@ -74,5 +84,6 @@ public class InGameCellphoneSystem : MonoBehaviour
     /// <param name="Page">The page index to move to.</param>
     public void PhoneGoToPage(int Page)
     {
+        PhonePageManager.GoToPage(Page);
     }
 }

@@ -14,6 +14,12 @@ class InputManager : MonoBehaviour
 
     bool blockNext = false;
 
+    void Awake()
+    {
+        if (InputManager.instance == null)
+            InputManager.instance = this;
+    }
+
     public void XButtonClicked()
     {
         OverlaySystem.instance.HideLoadingOverlay();

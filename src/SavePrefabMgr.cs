@@ -11,6 +11,7 @@ public partial class SavePrefabMgr : MonoBehaviour
     /// <param name="info">The save information.</param>
     public void SetSaveInfo(SaveInfo info)
     {
+        SaveInfo_GUIDField = info.Guid;
         GetSaveGUID();
     }
 
