@@ -85,6 +85,6 @@ public static class Clock
     /// </summary>
     public static string GetCurrentDateAsStringInDigits()
     {
-        return DateTime.UnixEpoch.AddHours(UnityEngine.Object.FindFirstObjectByType<PDateManager>().TimeInHours).ToString("yyyy/MM/dd");
+        return DateTime.UnixEpoch.AddHours(UnityEngine.Object.FindFirstObjectByType<PDateManager>(FindObjectsInactive.Include).TimeInHours).ToString("yyyy/MM/dd");
     }
 }

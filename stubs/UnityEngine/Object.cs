@@ -42,13 +42,15 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)(Object)((GameObject)(Object)original).Clone(null);
 
-        public static Object FindFirstObjectByType(Type type) =>
-            PlayerLoop.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+        public static Object FindFirstObjectByType(Type type, FindObjectsInactive inactive = FindObjectsInactive.Exclude) =>
+            PlayerLoop.Objects.Where(o => inactive == FindObjectsInactive.Include || o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
 
-        public static T FindFirstObjectByType<T>() where T : Object => (T)FindFirstObjectByType(typeof(T));
+        public static T FindFirstObjectByType<T>(FindObjectsInactive inactive = FindObjectsInactive.Exclude) where T : Object => (T)FindFirstObjectByType(typeof(T), inactive);
 
         public static T FindObjectOfType<T>() where T : Object => FindFirstObjectByType<T>();
     }
+
+    public enum FindObjectsInactive { Exclude, Include }
 
     public sealed class GameObject : Object
     {
