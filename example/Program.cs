@@ -1,14 +1,16 @@
 // The host's part: load Main_page, start the game and run frames; each typed line
 // "<object name> <method> [arg]" is sent to that object, "click <object name>" clicks its
-// button and "screen" prints the active objects. A second of frames runs after each line.
+// button and "screen" prints the active objects. A second of frames runs after each line, at
+// a player's pace, so that work the game does off the main thread (saving, loading) goes on.
 using System;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 SceneManager.LoadScene("Main_page");
 Start.TheGame();
-StandIn.RunFrames(60);
+RunSecond();
 
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -24,5 +26,14 @@ while ((line = Console.ReadLine()) != null)
         target.SendMessage(words[1], words.Length > 2 ? words[2] : null);
     else
         Console.WriteLine($"No active object or method: {line}");
-    StandIn.RunFrames(60);
+    RunSecond();
+}
+
+static void RunSecond()
+{
+    for (int frame = 0; frame < 60; frame++)
+    {
+        StandIn.RunFrames();
+        Thread.Sleep(1000 / 60);
+    }
 }
