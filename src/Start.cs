@@ -136,7 +136,7 @@ public static class Start
         PPageManager pages = phone.PhonePageManager = Add<PPageManager>("Pages", body.transform);
         PNagivationHandler navigation = Add<PNagivationHandler>("PNagivationHandler", body.transform);
         navigation.PhonePageManager = pages;
-        string[][] apps = { new[] { "Messages", "Gallery" }, new[] { "Settings" } };
+        string[][] apps = { new[] { "Messages", "Photos" }, new[] { "Contacts" } };
         for (int i = 0; i < apps.Length; i++)
         {
             PPageItemManager page = Add<PPageItemManager>("Page" + i, pages.transform);

@@ -66,8 +66,8 @@ public class PhoneTests
         string clicked = null;
         InGameCellphoneSystem.instance.OnPhoneAppIconClicked += (sender, app) => clicked = app;
 
-        Pages.Pages[0].transform.Find("Gallery").GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("Gallery", clicked);
+        Pages.Pages[0].transform.Find("Photos").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("Photos", clicked);
     }
 
     [Fact]
