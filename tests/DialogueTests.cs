@@ -39,12 +39,12 @@ public class DialogueTests
     }
 
     [Fact]
-    public void AppendReturnsAndAddsTheTextLeftToShow()
+    public async Task AppendReturnsAndAddsTheTextLeftToShow()
     {
         Play.Begin("start");
         Functions.TextArchitectBuild("A sentence to show");
 
-        Assert.True(Task.Run(() => Functions.Append("")).Wait(2000));
+        await Task.Run(() => Functions.Append("")).WaitAsync(System.TimeSpan.FromSeconds(2));
         Assert.False(GameFunctions.IsTextBuilding);
         Assert.Equal("", Variables.RedactedTextToAdd);
         Assert.EndsWith("A sentence to show" + " sentence to show", Variables.CurrentHistoryText);

@@ -25,7 +25,13 @@ namespace UnityEngine
 
         public static void LogError(object message) => Write(LogType.Error, message);
 
-        public static void LogException(Exception exception) => Write(LogType.Exception, $"{exception.GetType().Name}: {exception.Message}");
+        public static void LogException(Exception exception)
+        {
+            string text = $"{exception.GetType().Name}: {exception.Message}";
+            for (var inner = exception.InnerException; inner != null; inner = inner.InnerException)
+                text += $" ---> {inner.GetType().Name}: {inner.Message}";
+            Write(LogType.Exception, text);
+        }
     }
 
     public static class Application
