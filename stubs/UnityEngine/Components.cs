@@ -63,8 +63,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
-        public void RemoveAllListeners() => listeners.Clear();
-
         /// <summary>Calls each listener; an exception from one is logged and the rest still run.</summary>
         public void Invoke()
         {
