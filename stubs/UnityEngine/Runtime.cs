@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             string text = message?.ToString() ?? "Null";
             Console.WriteLine(type == LogType.Log ? text : $"[{type}] {text}");
-            Application.RaiseLog(text, Environment.StackTrace, type);
+            Application.RaiseLog(text, type);
         }
 
         public static void Log(object message) => Write(LogType.Log, message);
@@ -40,7 +40,7 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
 
-        internal static void RaiseLog(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
+        internal static void RaiseLog(string condition, LogType type) => logMessageReceived?.Invoke(condition, Environment.StackTrace, type);
 
         /// <summary>The folder named by UNITY_PERSISTENT_DATA_PATH, else a default folder; created if missing.</summary>
         public static string persistentDataPath => Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
