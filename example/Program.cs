@@ -2,12 +2,18 @@
 // "<object name> <method> [arg]" is sent to that object, "click <object name>" clicks its
 // button and "screen" prints the active objects. A second of frames runs after each line, at
 // a player's pace, so that work the game does off the main thread (saving, loading) goes on.
+// The scene "Phantom_Assets", which Exit loads, holds the home screen: the game starts again.
 using System;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
+SceneManager.sceneLoaded += (scene, mode) =>
+{
+    if (scene.name == "Phantom_Assets")
+        Start.TheGame();
+};
 SceneManager.LoadScene("Main_page");
 Start.TheGame();
 RunSecond();

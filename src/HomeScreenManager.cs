@@ -65,9 +65,12 @@ public partial class HomeScreenManager : MonoBehaviour
     public void OnStartBtn()
     {
         UnityEngine.Debug.Log("Play start sound");
+        SavePrefabMgrField.PlaySound("System/Start", false);
         UnityEngine.Debug.Log("Hide home screen buttons");
+        HideHomeScreenButtons();
 
         UnityEngine.Debug.Log("Unhide save selection screen");
+        transform.parent.Find("Saves Menu").gameObject.SetActive(true);
 
         UnityEngine.Debug.Log("Set running state to HOME_LOAD");
     }
@@ -78,6 +81,7 @@ public partial class HomeScreenManager : MonoBehaviour
     public void OnContinueBtn()
     {
         UnityEngine.Debug.Log("Play start sound");
+        SavePrefabMgrField.PlaySound("System/Start", false);
         bool successed = GameManager.instance.LoadGameDataAsync().GetAwaiter().GetResult();
         if (!successed)
         {
@@ -92,7 +96,10 @@ public partial class HomeScreenManager : MonoBehaviour
     public void OnLoadBtn()
     {
         UnityEngine.Debug.Log("Toggle save menu");
+        GameObject savesMenu = transform.parent.Find("Saves Menu").gameObject;
+        savesMenu.SetActive(!savesMenu.activeSelf);
         UnityEngine.Debug.Log("Play start sound");
+        SavePrefabMgrField.PlaySound("System/Start", false);
     }
 
     /// <summary>
@@ -101,7 +108,13 @@ public partial class HomeScreenManager : MonoBehaviour
     public void OnGalleryBtn()
     {
         UnityEngine.Debug.Log("Toggle gallery");
+        GalleryManager gallery = transform.parent.Find("Gallery Menu").GetComponent<GalleryManager>();
+        if (gallery.gameObject.activeSelf)
+            gallery.CloseGallery();
+        else
+            gallery.OpenGallery();
         UnityEngine.Debug.Log("Play start sound");
+        SavePrefabMgrField.PlaySound("System/Start", false);
     }
 
     /// <summary>

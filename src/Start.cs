@@ -164,10 +164,12 @@ public static class Start
         var buttons = new (string, UnityAction)[]
         {
             ("Continue", home.OnContinueBtn), ("NewGame", home.OnNewGameBtn), ("Start", home.OnStartBtn), ("Load", home.OnLoadBtn),
-            ("Gallery", home.OnGalleryBtn), ("Settings", home.OnSettingsBtn), ("Exit", home.OnExitBtn),
+            ("Gallery", home.OnGalleryBtn), ("Settings", home.OnSettingsBtn),
         };
         foreach (var (label, action) in buttons)
             Add<Button>(label, home.transform).onClick.AddListener(action);
+        // Exit leads back from the menus, so it stays when Start hides the home screen's buttons.
+        Add<Button>("Exit", canvas).onClick.AddListener(home.OnExitBtn);
 
         GameObject savesMenu = Node("Saves Menu", canvas);
         StandIn.SetSerializedField(home, "SavePrefabMgrField", Add<AudioSource>("SaveSlot", savesMenu.transform).gameObject.AddComponent<SavePrefabMgr>());

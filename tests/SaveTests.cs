@@ -81,13 +81,19 @@ public class SaveTests
         Assert.True(Canvas.Find("Settings Menu").gameObject.activeSelf);
         Click("Settings");
         Assert.False(Canvas.Find("Settings Menu").gameObject.activeSelf);
-        Click("Load");
+        GameObject saves = Canvas.Find("Saves Menu").gameObject, gallery = Canvas.Find("Gallery Menu").gameObject;
         Click("Gallery");
+        Assert.True(gallery.activeSelf);
+        Click("Gallery");
+        Click("Load");
+        Assert.True(saves.activeSelf && !gallery.activeSelf);
+        Click("Load");
+        Assert.False(saves.activeSelf);
         Click("Start");
-        Assert.True(Play.Logged("Toggle save menu") && Play.Logged("Toggle gallery") && Play.Logged("Set running state to HOME_LOAD"));
+        AudioSource slot = saves.transform.Find("SaveSlot").GetComponent<AudioSource>();
+        Assert.True(saves.activeSelf && GameObject.Find("NewGame") == null && slot.clip.name == "Start");
 
         Transform menus = Canvas;
-        AudioSource slot = Canvas.Find("Saves Menu").Find("SaveSlot").GetComponent<AudioSource>();
         Click("Exit");
         Assert.Equal("Back", slot.clip.name);
         Assert.True(slot.isPlaying);

@@ -68,18 +68,24 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
+    public enum LoadSceneMode { Single }
+
     public static class SceneManager
     {
         static Scene active;
 
+        /// <summary>Raised when a scene has loaded; the host fills the scene's content here.</summary>
+        public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
         public static Scene GetActiveScene() => active;
 
-        /// <summary>Destroys the objects of the active scene and makes the named scene active; a scene holds nothing of its own here.</summary>
+        /// <summary>Destroys the objects of the active scene, makes the named scene active and raises sceneLoaded; a scene holds nothing of its own here.</summary>
         public static void LoadScene(string sceneName)
         {
             foreach (var root in PlayerLoop.Objects.Where(o => o.transform.parent is null).ToArray())
                 Object.Destroy(root);
             active = new Scene { name = sceneName };
+            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
     }
 }
