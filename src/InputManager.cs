@@ -2,8 +2,8 @@
  * Routes toolbar buttons and taps from the UI to the overlay and story systems. A tap or space
  * press never advances the story at once. It starts a coroutine that waits frame by frame until
  * PartialSpriteManager reports images loaded, then until its state is no longer busy, and only
- * then calls StoryManager.OnTap. The X button hides the loading overlay, and Auto shows a
- * two-second alert.
+ * then calls StoryManager.OnTap. The X button hides the loading overlay, Auto shows a
+ * two-second alert, History shows the dialogue history and Skip hurries the text.
  */
 using UnityEngine;
 
@@ -33,12 +33,13 @@ class InputManager : MonoBehaviour
 
     public void HistoryButtonClicked()
     {
-
+        OverlaySystem.instance.SetDialogueHistoryText(GameFunctions.GameFunctionsInstance.DialogueHistory);
+        OverlaySystem.instance.DialogueHistoryFadeIn();
     }
 
     public void SkipButtonClicked()
     {
-
+        GameFunctions.HurryDialogue();
     }
 
 

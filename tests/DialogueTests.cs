@@ -30,7 +30,7 @@ public class DialogueTests
         Play.Begin("start");
         Functions.TextArchitectBuild("Hello");
         Functions.TextArchitectAppend(" world");
-        Functions.TextArchitectHurry();
+        GameObject.Find("InputManager").SendMessage("SkipButtonClicked");
 
         Play.Frames(13);
         Assert.Equal("Hello world", Shown);

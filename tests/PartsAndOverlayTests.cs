@@ -77,9 +77,10 @@ public class PartsAndOverlayTests
     [Fact]
     public void OverlayFiresTriggersSetsTextsAndAlerts()
     {
-        Play.Begin("start");
-        OverlaySystem.instance.DialogueHistoryFadeIn();
+        Play.Begin("[Say Akari \"<#00ff00>Hi\"]");
+        GameObject.Find("InputManager").SendMessage("HistoryButtonClicked");
         Assert.Equal("Show", OverlayAnimator.LastTrigger);
+        Assert.Equal("Akari: <color=#00ff00>Hi ~", Play.Find<TMP_Text>("HistoryText").text);
         OverlaySystem.instance.DialogueHistoryFadeOut();
         Assert.Equal("Hide", OverlayAnimator.LastTrigger);
 
