@@ -313,7 +313,7 @@ public partial class GameFunctions
             Debug.LogError("Choice data does not exist.");
             return;
         }
-        Variables.ChoiceDataDict[choiceKey].Items.Add(key, new ChoiceItemData(Variables.ChoiceDataDict[choiceKey].Items.Count, text, destination));
+        Variables.ChoiceDataDict[choiceKey].Items.TryAdd(key, new ChoiceItemData(Variables.ChoiceDataDict[choiceKey].Items.Count, text, destination));
     }
 
     [Preserve]

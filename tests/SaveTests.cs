@@ -24,29 +24,28 @@ public class SaveTests
     [Fact]
     public async Task ASavedGameLoadsBackEqualAndTheSettingsKeepIt()
     {
-        Play.Begin("start", "*Here");
+        Play.Begin("[NewChoice Way]", "[AddChoiceItem Way a Left Here]", "*Here", "[DisplayChoice Way]");
         GameState state = GameManager.instance.State;
         state.IntVariables["score"] = 3;
         state.StringVariables["name"] = "Akari";
         state.CurrentLine = 7;
         state.LastBackground = ("City", "Night");
-        GameFunctions.GameFunctionsInstance.NewChoice("Way");
-        GameFunctions.GameFunctionsInstance.AddChoiceItem("Way", "a", "Left", "Here");
 
         await GameManager.instance.SaveGameDataAsync("slot1");
         Assert.True(File.Exists(FilePaths.GetSavePath("slot1")));
         bool raised = false;
         GameManager.instance.OnLoaded += (sender, loaded) => raised = true;
         GameManager.instance.ResetState();
+        Play.Log.Clear();
 
         Assert.True(await GameManager.instance.LoadGameDataAsync("slot1"));
         GameState back = GameManager.instance.State;
         Assert.Equal((3, "Akari", 7, ("City", "Night")), (back.IntVariables["score"], back.StringVariables["name"], back.CurrentLine, back.LastBackground));
         Assert.Equal("Left", back.ChoiceDataDict["Way"].Items["a"].Text);
-        Assert.Equal(1, back.Labels["Here"]);
+        Assert.Equal(2, back.Labels["Here"]);
         Assert.True(raised);
         Play.Frames(3);
-        Assert.True(Play.Logged("StoryManager reloaded."));
+        Assert.True(Play.Logged("StoryManager reloaded.") && Play.Logged("run: [DisplayChoice Way]"));
 
         SceneManager.LoadScene("Main_page");
         Start.TheGame();
