@@ -241,18 +241,19 @@ public partial class GameFunctions
     public void Say(string name, string text)
 	{
 		DialogueSystem.instance.dialogueContainer.nameText.text = name;
+		string previousHistoryText = Variables.CurrentHistoryText;
 		BuildDialogue(text);
 
 		// Check if the current line contains line numbers
 		if (Variables.Lines[GameManager.instance.State.CurrentLine].Length > 0)
 		{
-			// Set the old history text to the current history text
-			Variables.OldHistoryText = Variables.CurrentHistoryText;
+			// Set the old history text to the history text from before this line
+			Variables.OldHistoryText = previousHistoryText;
 
 			string OldHistoryText_0 = Variables.OldHistoryText;
 
 			// Replace MSG tags with general tags (<redacted> and <#000000> to <redacted> and <color=black> for example)
-			string parsedHistoryText = OldHistoryText_0;
+			string parsedHistoryText = text;
 			parsedHistoryText = Functions.ParseText(parsedHistoryText);
 
 			// Check if the old history text is not empty

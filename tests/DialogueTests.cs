@@ -75,7 +75,7 @@ public class DialogueTests
     }
 
     [Fact]
-    public void ParseTextMakesTagsGeneralAndSayKeepsOnlyChangedTextsInHistory()
+    public void ParseTextMakesTagsGeneralAndSayKeepsEachNewLineInHistory()
     {
         Assert.Equal("a <color=#12abEF>b", global::Functions.ParseText("a <#12abEF>b"));
         Assert.Null(global::Functions.ParseText(null));
@@ -83,7 +83,8 @@ public class DialogueTests
         Play.Begin("start");
         Functions.ClearDialogueHistory();
         Functions.Say("Ren", "plain words");
-        Assert.Equal("", Functions.DialogueHistory);
+        Functions.Say("Ren", "plain words");
+        Assert.Equal("Ren: plain words ~", Functions.DialogueHistory);
         Assert.Equal("Ren", Play.Find<TextMeshProUGUI>("NameText").text);
     }
 }
