@@ -35,6 +35,7 @@ public partial class PAnimationManager : MonoBehaviour
             StopAllCoroutines();
         }
 
+        UIImagePrefab.SetActive(true);
         StartCoroutine(MoveTransform(new Vector3(1429f, 241.25f, 0.0f)));
     }
 

@@ -29,6 +29,8 @@ public class PhoneTests
     {
         Play.Begin("start");
         Functions.OpenPhone();
+        Play.Frames(2);
+        Assert.True(Animation.UIImagePrefab.activeSelf);
         Play.Seconds(0.6f);
 
         Assert.True(Animation.IsPhoneOpen);
