@@ -30,10 +30,10 @@ public class BackgroundSystem : MonoBehaviour
 		if (MainGameBackgroundRootGameObject.transform.childCount > 0)
 		{
 			// Make sure that the background isn't already there
-			BackgroundBehavior bg = MainGameBackgroundRootGameObject.transform.GetChild(0).GetComponent<BackgroundBehavior>();
+			BackgroundBehavior bg = MainGameBackgroundRootGameObject.transform.GetChild(MainGameBackgroundRootGameObject.transform.childCount - 1).GetComponent<BackgroundBehavior>();
 			if (bg.BackgroundName == BackgroundName)
 			{
-				MainGameBackgroundRootGameObject.transform.GetChild(0).GetComponent<BackgroundBehavior>().ChangeState(StateName);
+				bg.ChangeState(StateName);
 				return;
 			}
 		}
@@ -54,7 +54,7 @@ public class BackgroundSystem : MonoBehaviour
 		// Remove other backgrounds
 		for (int i = 0; i < MainGameBackgroundRootGameObject.transform.childCount; i++)
 		{
-			MainGameBackgroundRootGameObject.transform.GetChild(i).gameObject.SetActive(false);
+			GameObject.Destroy(MainGameBackgroundRootGameObject.transform.GetChild(i).gameObject);
 		}
 
 		// Loop through all the possible backgrounds, and display when it's found.

@@ -24,7 +24,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void SetBackgroundShowsANewOneChangesTheSameOneAndIgnoresAnUnknownName()
+    public void SetBackgroundShowsOnlyTheNewOneChangesTheSameOneAndAnUnknownNameLeavesNone()
     {
         Play.Begin("start");
         Transform root = BackgroundSystem.instance.MainGameBackgroundRootGameObject.transform;
@@ -35,9 +35,13 @@ public class SceneTests
         Functions.SetBackground("City", "Night");
         Assert.Equal(1, root.childCount);
         Assert.Equal("City_Night", root.GetChild(0).GetComponent<Image>().sprite.name);
+        Functions.SetBackground("ClassRoom", "Day");
+        Functions.SetBackground("City", "Day");
+        Assert.Equal(1, root.childCount);
+        Assert.Equal("City_Day", root.GetChild(0).GetComponent<Image>().sprite.name);
 
         Functions.SetBackground("Nowhere", "Day");
-        Assert.Equal(1, root.childCount);
+        Assert.Equal(0, root.childCount);
     }
 
     [Fact]
