@@ -65,10 +65,12 @@ class InputManager : MonoBehaviour
 
     public void OnTap()
     {
+        if (blockNext)
+            return;
+        blockNext = true;
         if (!PartialSpriteManager.ImageLoaded)
         {
-            // Each tap starts its own coroutine, so taps made during loading pile up and each
-            // later calls StoryManager.OnTap.
+            // A tap made while another one waits is dropped, so the story advances once.
             this.StartCoroutine(WaitUntilImagesLoaded_Tap());
         }
         else
@@ -91,6 +93,7 @@ class InputManager : MonoBehaviour
             yield return null;
 
         // StoryManager.OnTap repeats the loaded and busy waits before acting.
+        blockNext = false;
         StoryManager.instance.OnTap();
     }
 
@@ -99,6 +102,9 @@ class InputManager : MonoBehaviour
     /// </summary>
     public void SpaceOrTap()
     {
+        if (blockNext)
+            return;
+        blockNext = true;
         if (!PartialSpriteManager.ImageLoaded)
         {
             this.StartCoroutine(WaitUntilImagesLoaded_SpaceOrTap());

@@ -43,18 +43,20 @@ public class StoryTests
     }
 
     [Fact]
-    public void TapWaitsWhileImagesAreNotLoaded()
+    public void TapWaitsWhileImagesAreNotLoadedAndDropsTheTapsMadeMeanwhile()
     {
         Play.Begin($"[Say Ren \"{Line}\"]");
         PartialSpriteManager.ImageLoaded = false;
 
         GameObject.Find("InputManager").SendMessage("OnTap");
+        GameObject.Find("InputManager").SendMessage("SpaceOrTap");
         Play.Frames(2);
         Assert.NotEqual(Line, Shown);
 
         PartialSpriteManager.ImageLoaded = true;
         Play.Frames(5);
         Assert.Equal(Line, Shown);
+        Assert.False(Play.Logged("do: next"));
     }
 
     [Fact]
