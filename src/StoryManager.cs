@@ -14,7 +14,7 @@ using System.Linq;
 
 public partial class StoryManager : MonoBehaviour
 {
-    public List<string> GetCurrentScriptLinesCache => $"{ScenarioController.文脈名}.ks.txt".Split('\n').ToList();
+    public List<string> GetCurrentScriptLinesCache => ParserClass.t.GetCacheForD($"{ScenarioController.文脈名}.ks").ToList();
 
     public void Reload()
     {

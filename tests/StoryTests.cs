@@ -18,6 +18,7 @@ public class StoryTests
 
         Assert.Equal("City_Night", Play.Find<Image>("Background").sprite.name);
         Assert.Equal(1, GameManager.instance.State.Labels["Here"]);
+        Assert.Equal("*Here", StoryManager.instance.GetCurrentScriptLinesCache[1]);
         Assert.True(Play.Logged("Dialog : tagToken: Ren, textToken: waves."));
         Assert.False(Play.Find<AudioSource>("AudioManager").isPlaying);
 
