@@ -102,7 +102,7 @@ public class FileManager
 
 		// Get the text from the asset and split it by newline characters
 		byte[] assetBytes = asset.bytes;
-		string[] assetLines = MessagePackSerializer.ConvertToJson(assetBytes).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+		string[] assetLines = asset.text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 		foreach (string line in assetLines)
 		{
 			lines.AddRange(line.Split(new[] { Environment.NewLine }, StringSplitOptions.None));

@@ -118,7 +118,8 @@ public class SaveTests
         Directory.CreateDirectory(folder);
         File.WriteAllBytes(Path.Combine(folder, "Hello.bytes"), MessagePackSerializer.Serialize(new[] { new TextAsset("Hi"), new TextAsset("Bye") }));
         Assert.Equal("Hi", Message(home, "Messages/Hello"));
-        Assert.Equal(new[] { "[\"Hi\",\"Bye\"]" }, FileManager.ReadTextAsset("Messages/Hello"));
+        File.WriteAllText(Path.Combine(folder, "Lines.txt"), "one\ntwo");
+        Assert.Equal(new[] { "one", "two" }, FileManager.ReadTextAsset("Messages/Lines"));
     }
 
     [Fact]
