@@ -78,11 +78,11 @@ public partial class HomeScreenManager : MonoBehaviour
     /// <summary>
     /// Handles the continue button click.
     /// </summary>
-    public void OnContinueBtn()
+    public async void OnContinueBtn()
     {
         UnityEngine.Debug.Log("Play start sound");
         SavePrefabMgrField.PlaySound("System/Start", false);
-        bool successed = GameManager.instance.LoadGameDataAsync().GetAwaiter().GetResult();
+        bool successed = await GameManager.instance.LoadGameDataAsync();
         if (!successed)
         {
             UnityEngine.Debug.LogError("Failed to load game state.");

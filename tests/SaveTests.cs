@@ -57,16 +57,22 @@ public class SaveTests
         Assert.True(Play.Logged("Error: Failed to save game state: "));
     }
 
-    [Fact]
+    [Fact(Timeout = 5000)]
     public async Task HomeScreenButtonsContinueStartOverToggleAndExit()
     {
         Play.Begin("start");
         Click("Continue");
+        Play.Frames(1);
         Assert.True(Play.Logged("Exception: ArgumentNullException"));
 
         await GameManager.instance.SaveGameDataAsync("slot1");
         GameManager.instance.State.CurrentLine = 9;
         Click("Continue");
+        for (int frame = 0; frame < 100 && GameManager.instance.State.CurrentLine != 0; frame++)
+        {
+            await Task.Delay(10);
+            Play.Frames(1);
+        }
         Assert.Equal(0, GameManager.instance.State.CurrentLine);
 
         GameManager.instance.State.CurrentLine = 9;

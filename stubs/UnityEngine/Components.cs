@@ -72,7 +72,7 @@ namespace UnityEngine.Events
             {
                 try
                 {
-                    listener();
+                    MainThreadContext.Run(() => listener());
                 }
                 catch (Exception e)
                 {

@@ -110,7 +110,7 @@ namespace UnityEngine
                     ? Convert.ChangeType(s, parameters[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : value };
                 try
                 {
-                    method.Invoke(component, args);
+                    MainThreadContext.Run(() => method.Invoke(component, args));
                 }
                 catch (TargetInvocationException e)
                 {

@@ -1,13 +1,16 @@
 /*
  * Stand-in for the Unity engine: the frame loop. Each frame advances Time by a fixed step, calls
- * Start on behaviours that have not started, then Update, then resumes coroutines. Exceptions
- * thrown from these are logged and the frame goes on.
+ * Start on behaviours that have not started, then Update, then resumes coroutines, then runs what
+ * async code posted back to the main thread. Exceptions thrown from these are logged and the frame
+ * goes on.
  */
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -79,6 +82,7 @@ namespace UnityEngine
                 Call(b, "Update");
             foreach (var routine in Routines.ToArray())
                 Step(routine);
+            MainThreadContext.RunPosted();
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -154,5 +158,47 @@ namespace UnityEngine
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The main thread's context, as Unity has one: what async code posts back to it runs in the
+    /// next frame, and an exception from an async void method is logged there.
+    /// </summary>
+    internal sealed class MainThreadContext : SynchronizationContext
+    {
+        static readonly MainThreadContext Instance = new();
+        static readonly ConcurrentQueue<(SendOrPostCallback callback, object state)> Posted = new();
+
+        public override void Post(SendOrPostCallback d, object state) => Posted.Enqueue((d, state));
+
+        /// <summary>Runs the action as on the main thread, where a player's input arrives.</summary>
+        internal static void Run(Action action)
+        {
+            var previous = Current;
+            SetSynchronizationContext(Instance);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                SetSynchronizationContext(previous);
+            }
+        }
+
+        internal static void RunPosted() => Run(() =>
+        {
+            while (Posted.TryDequeue(out var posted))
+            {
+                try
+                {
+                    posted.callback(posted.state);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+        });
     }
 }
