@@ -35,7 +35,7 @@ public class CommandInvoker
                     for (int i = 0; i < parameters.Length; i++)
                     {
                         Type paramType = parameters[i].ParameterType;
-                        convertedArgs[i] = Convert.ChangeType(args[i], paramType);
+                        convertedArgs[i] = i < args.Length ? Convert.ChangeType(args[i], paramType) : parameters[i].DefaultValue;
                     }
 
                     // Find the object instance of the defined type with the method
@@ -72,14 +72,14 @@ public class CommandInvoker
                     for (int i = 0; i < parameters.Length; i++)
                     {
                         Type paramType = parameters[i].ParameterType;
-                        convertedArgs[i] = Convert.ChangeType(args[i], paramType);
+                        convertedArgs[i] = i < args.Length ? Convert.ChangeType(args[i], paramType) : parameters[i].DefaultValue;
                     }
 
                     // Find the object instance of the defined type with the method
                     object instance = UnityEngine.Object.FindFirstObjectByType(type);
 
                     // Invoke the method with the provided arguments
-                    if (method.ReturnType == typeof(Task))
+                    if (typeof(Task).IsAssignableFrom(method.ReturnType))
                     {
                         // If the method is asynchronous, await its completion
                         await (Task)method.Invoke(instance, convertedArgs);
