@@ -65,6 +65,7 @@ public partial class InUnitySpritePartsSource : ScriptableObject, ISpritePartsSo
                     .ToArray();
 
         RebuildDictionary();
+        EditorUtility.SetDirty(this);
         AssetDatabase.SaveAssets();
 #endif
     }

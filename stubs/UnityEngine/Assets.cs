@@ -125,4 +125,10 @@ namespace UnityEditor
         /// <summary>Assets live only in memory here, so there is nothing to write.</summary>
         public static void SaveAssets() { }
     }
+
+    public static class EditorUtility
+    {
+        /// <summary>Assets live only in memory here, so there is nothing to mark for writing.</summary>
+        public static void SetDirty(Object target) { }
+    }
 }
