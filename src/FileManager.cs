@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using MessagePack;
 using UnityEngine.ResourceManagement.AsyncOperations;
 
 
@@ -101,7 +100,6 @@ public class FileManager
 		List<string> lines = new();
 
 		// Get the text from the asset and split it by newline characters
-		byte[] assetBytes = asset.bytes;
 		string[] assetLines = asset.text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 		foreach (string line in assetLines)
 		{

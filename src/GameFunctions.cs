@@ -250,8 +250,6 @@ public partial class GameFunctions
 			// Set the old history text to the history text from before this line
 			Variables.OldHistoryText = previousHistoryText;
 
-			string OldHistoryText_0 = Variables.OldHistoryText;
-
 			// Replace MSG tags with general tags (<redacted> and <#000000> to <redacted> and <color=black> for example)
 			string parsedHistoryText = text;
 			parsedHistoryText = Functions.ParseText(parsedHistoryText);
