@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
-public enum TodoTokenType
+public enum TokenType
 {
     LineStartName,
 }
@@ -39,9 +39,9 @@ public partial class ScriptParser
     /// <summary>
     /// One line-start token per game command; its action runs the line's own command.
     /// </summary>
-    public IEnumerable<(TodoTokenType type, string name, Action<string> action)> Tokens()
+    public IEnumerable<(TokenType type, string name, Action<string> action)> Tokens()
     {
-        return CommandNames.Select(name => (TodoTokenType.LineStartName, name, (Action<string>)RunCommandLine));
+        return CommandNames.Select(name => (TokenType.LineStartName, name, (Action<string>)RunCommandLine));
     }
 
     /// <summary>

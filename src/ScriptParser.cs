@@ -35,11 +35,11 @@ public partial class ScriptParser
     {
         foreach (var line in lines)
         {
-            var t = Tokens().FirstOrDefault(p => p.type == TodoTokenType.LineStartName && line.StartsWith('[') && line.Contains(p.name));
+            var token = Tokens().FirstOrDefault(p => p.type == TokenType.LineStartName && line.StartsWith('[') && line.Contains(p.name));
 
-            if (t.action.IsExists())
+            if (token.action.IsExists())
             {
-                t.action.Invoke(line);
+                token.action.Invoke(line);
             }
             else
             {
