@@ -27,7 +27,7 @@ public partial class ScriptParser
     /// <summary>
     /// The script cache.
     /// </summary>
-    public ScriptCache t = new();
+    public ScriptCache Cache = new();
 
     readonly CommandInvoker invoker = new();
 
@@ -67,7 +67,7 @@ public class ScriptCache
 {
     readonly Dictionary<string, string[]> scripts = new();
 
-    public string[] GetCacheForD(string name)
+    public string[] GetLines(string name)
     {
         if (!scripts.TryGetValue(name, out var lines))
             scripts[name] = lines = FileManager.ReadTextFile(name).ToArray();

@@ -14,7 +14,7 @@ using System.Linq;
 
 public partial class StoryManager : MonoBehaviour
 {
-    public List<string> GetCurrentScriptLinesCache => ParserClass.t.GetCacheForD($"{ScenarioController.文脈名}.ks").ToList();
+    public List<string> GetCurrentScriptLinesCache => ParserClass.Cache.GetLines($"{ScenarioController.文脈名}.ks").ToList();
 
     public void Reload()
     {
@@ -36,8 +36,8 @@ public partial class StoryManager : MonoBehaviour
         while (!GlobalFlags.GlobalInitialized)
             yield return null;
 
-        this.ParserClass.ExecuteScript(this.ParserClass.t.GetCacheForD("シナリオＤ＋"));
-        this.ParserClass.ExecuteScript(this.ParserClass.t.GetCacheForD($"{ScenarioController.文脈名}.ks"));
+        this.ParserClass.ExecuteScript(this.ParserClass.Cache.GetLines("シナリオＤ＋"));
+        this.ParserClass.ExecuteScript(this.ParserClass.Cache.GetLines($"{ScenarioController.文脈名}.ks"));
 
         if (this.プレイ中の音楽.IsExists)
             AudioManager.instance.PlayAudio(this.プレイ中の音楽.Value);

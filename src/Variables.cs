@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 /// </summary>
 public static class Variables
 {
-    public static string[] Lines => StoryManager.instance.ParserClass.t.GetCacheForD($"{ScenarioController.文脈名}.ks");
+    public static string[] Lines => StoryManager.instance.ParserClass.Cache.GetLines($"{ScenarioController.文脈名}.ks");
 
     public static string OldHistoryText;
 
