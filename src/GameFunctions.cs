@@ -251,8 +251,7 @@ public partial class GameFunctions
 			Variables.OldHistoryText = previousHistoryText;
 
 			// Replace MSG tags with general tags (<redacted> and <#000000> to <redacted> and <color=black> for example)
-			string parsedHistoryText = text;
-			parsedHistoryText = Functions.ParseText(parsedHistoryText);
+			string parsedHistoryText = Functions.ParseText(text);
 
 			// Check if the old history text is not empty
 			if (Variables.OldHistoryText != null)
@@ -270,9 +269,7 @@ public partial class GameFunctions
 				// Set the current history text to the parsed history text
 				Variables.CurrentHistoryText = parsedHistoryText;
 
-				string CurrentHistoryText_0 = Variables.CurrentHistoryText;
-
-				GameFunctionsInstance.DialogueHistory = name + ": " + CurrentHistoryText_0 + " " + "~";
+				GameFunctionsInstance.DialogueHistory = name + ": " + Variables.CurrentHistoryText + " " + "~";
 			}
 		}
 	}
