@@ -21,17 +21,17 @@ public partial class HomeScreenManager : MonoBehaviour
         else
         {
             // Check if the text asset has finished loading
-            AsyncOperationHandle<TextAsset> text_1_Handle = SavePrefabMgrField.LoadMessagePackAssetAsync(msgPath);
-            while (!text_1_Handle.IsDone)
+            AsyncOperationHandle<TextAsset> messageHandle = SavePrefabMgrField.LoadMessagePackAssetAsync(msgPath);
+            while (!messageHandle.IsDone)
             {
                 yield return null;
             }
 
             // Deserialize and get first entry
-            TextAsset[] text_1_Items = MessagePackSerializer.Deserialize<TextAsset[]>(text_1_Handle.Result.bytes);
-            String text_1 = text_1_Items[0].text;
+            TextAsset[] messageItems = MessagePackSerializer.Deserialize<TextAsset[]>(messageHandle.Result.bytes);
+            String message = messageItems[0].text;
 
-            onComplete(text_1); // Notify completion with the text
+            onComplete(message); // Notify completion with the text
         }
     }
 
