@@ -12,17 +12,17 @@ public partial class PPageDotPrefabMgr : MonoBehaviour
         set
         {
             BigDotField = value;
-            GameObject image1 = transform.GetChild(0).gameObject;
-            GameObject image2 = transform.GetChild(1).gameObject;
+            GameObject smallDot = transform.GetChild(0).gameObject;
+            GameObject bigDot = transform.GetChild(1).gameObject;
             if (BigDotField == true)
             {
-                image1.SetActive(false);
-                image2.SetActive(true);
+                smallDot.SetActive(false);
+                bigDot.SetActive(true);
             }
             else
             {
-                image1.SetActive(true);
-                image2.SetActive(false);
+                smallDot.SetActive(true);
+                bigDot.SetActive(false);
             }
         }
     }
