@@ -9,6 +9,6 @@ using UnityEngine;
 public abstract class SpritePartBase
 {
     public SpritePartInfo partInfo;
-    public string Key => partInfo?.GetKey(); // ✅ key only comes from info
+    public string Key => partInfo?.GetKey(); // key only comes from info
     public virtual Sprite GetSprite() => null;
 }
