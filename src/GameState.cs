@@ -82,16 +82,13 @@ public partial class GameState
 			await File.WriteAllTextAsync(stateFilePath, "{}");
 		}
 
-		GameState gameState;
-
 		try
 		{
 			// Deserializes the save file
 			byte[] data = await File.ReadAllBytesAsync(stateFilePath);
 
 			// Return the deserialized data
-			gameState = MessagePackSerializer.Deserialize<GameState>(data);
-			return gameState;
+			return MessagePackSerializer.Deserialize<GameState>(data);
 		}
 		catch (Exception e)
 		{
